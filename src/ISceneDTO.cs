@@ -1,0 +1,6 @@
+/// <summary>
+/// The config a loaded scene is handed.
+/// </summary>
+public interface ISceneDTO
+{
+}
