@@ -86,9 +86,9 @@ public class FPSInputControllerNew : MonoBehaviour
 
 		if (!gameEnded && Input.touchCount > 0)
 		{
-			if (Input.touches[0].phase == TouchPhase.Began ||
+			if (Input.touches[0].position.x < fwidth / 2 && (Input.touches[0].phase == TouchPhase.Began ||
 				Input.touches[0].phase == TouchPhase.Moved ||
-				Input.touches[0].phase == TouchPhase.Stationary)
+				Input.touches[0].phase == TouchPhase.Stationary))
 			{
 				FPSmotor.Move(Vector3.left);
 			}

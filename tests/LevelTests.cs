@@ -137,5 +137,6 @@ public class LevelTests
 		Tick(1, On(250, TouchPhase.Ended));
 		Assert.Equal(1, Gun.Shots);
 		Assert.True(Gun.Zoomed);
+		Assert.True(game.Player.transform.position.x > 20);
 	}
 }
