@@ -108,7 +108,7 @@ public class FPSInputControllerNew : MonoBehaviour
 				if (!screentrs1.Contains(Input.touches[0].position))
 				{
 					// With the default multiplier, each pixel of drag gives 0.1 aim units.
-					FPSmotor.Aim(new Vector2(Input.touches[0].deltaPosition.x, Input.touches[0].deltaPosition.y) * TouchSensMult * 2);
+					FPSmotor.Aim(Input.touches[0].deltaPosition * TouchSensMult * 2);
 				}
 			}
 

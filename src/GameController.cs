@@ -92,7 +92,7 @@ public class GameController : MonoBehaviour
         levelTime = _dto.Time;
 
         // One health point per attack interval, e.g. 120 s / 20 s = 6.
-        _health = (int)(_dto.Time / (float)SecondsBetweenAttack);
+        _health = (int)(_dto.Time / SecondsBetweenAttack);
         _currentHealth = _health;
 
         StartCoroutine(StartTimer());
