@@ -21,7 +21,7 @@ public class FPSInputControllerNew : MonoBehaviour
 	public float fwidth;
 	public float fheight;
 	public static int curzoomindex = 0;
-	bool inflag = false;
+	bool zoomPressed = false;
 
 	float vslidervalue = 0.0f;
 	public float pstime = 0.0f; //pre stand time
@@ -104,8 +104,8 @@ public class FPSInputControllerNew : MonoBehaviour
 			{
 				// Aim-free strip 70 px wide from three quarters of the width, covering the middle
 				// half of the height. At 1280x720 it spans x 960-1030 and y 180-540.
-				Rect screentrs1 = new Rect(Screen.width / 4f * 3f, Screen.height / 4f, 70, Screen.height / 2);
-				if (!screentrs1.Contains(Input.touches[0].position))
+				Rect aimFreeStrip = new Rect(Screen.width / 4f * 3f, Screen.height / 4f, 70, Screen.height / 2);
+				if (!aimFreeStrip.Contains(Input.touches[0].position))
 				{
 					// With the default multiplier, each pixel of drag gives 0.1 aim units.
 					FPSmotor.Aim(Input.touches[0].deltaPosition * TouchSensMult * 2);
@@ -119,13 +119,13 @@ public class FPSInputControllerNew : MonoBehaviour
 			}
 			if (touchZoom.OnTouchPress())
 			{
-				inflag = true;
+				zoomPressed = true;
 			}
 			// Zoom toggles only on a release that follows a press this script has seen.
-			if (touchZoom.OnTouchRelease() && inflag == true)
+			if (touchZoom.OnTouchRelease() && zoomPressed)
 			{
 				gunHanddle.Zoom();
-				inflag = false;
+				zoomPressed = false;
 			}
 		}
 		else
@@ -138,18 +138,18 @@ public class FPSInputControllerNew : MonoBehaviour
 
 
 	private Rect rect1, rect2;
-	private bool flag = false, flag1 = false;
+	private bool moveRight = false, moveLeft = false;
 
 	void OnGUI()
 	{
 		// Buttons are drawn only while input is active.
 		if (gameEnded == false)
 		{
-			if (flag)
+			if (moveRight)
 			{
 				FPSmotor.Move(Vector3.right);
 			}
-			if (flag1)
+			if (moveLeft)
 			{
 				FPSmotor.Move(Vector3.left);
 			}
